@@ -1,0 +1,14 @@
+using Microsoft.Practices.EnterpriseLibrary.Logging;
+
+namespace IXVEVO.CommonTools.ZENLELIX
+{
+    public interface IUserInterface
+    {
+        string Name { get; }
+
+        /// <summary>
+        /// Runs the interface and returns an integer result.
+        /// </summary>
+        int Start();
+    }
+}
