@@ -1,6 +1,6 @@
 using System;
 using System.Management;
-using HP.CommonTypes.ZENLELIX;
+using IXVEVO.CommonTypes.ZENLELIX;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

@@ -1,5 +1,5 @@
 using System;
-using HP.CommonTypes.ZENLELIX;
+using IXVEVO.CommonTypes.ZENLELIX;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

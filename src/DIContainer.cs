@@ -1,4 +1,6 @@
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
 using System.Linq;
 
 namespace IXVEVO.CommonTools.ZENLELIX
@@ -13,7 +15,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
 
         private readonly ILogger m_logger;
 
-        private readonly UnityContainer m_container = new UnityContainer();
+        private readonly IUnityContainer m_container = new UnityContainer();
 
         #endregion
 
@@ -62,7 +64,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         {
             // The injection members are not passed on, so only the lifetime manager affects this
             // registration.
-            m_container.RegisterType<TFrom, TTo>(lifetimeManager);
+            m_container.RegisterType<TFrom, TTo>((ITypeLifetimeManager)lifetimeManager);
         }
 
         /// <summary>
@@ -79,7 +81,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         {
             // The injection members are dropped here as well; only the name and the lifetime
             // manager reach Unity.
-            m_container.RegisterType<TFrom, TTo>(name, lifetimeManager);
+            m_container.RegisterType<TFrom, TTo>(name, (ITypeLifetimeManager)lifetimeManager);
         }
 
 
@@ -135,7 +137,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         /// <param name="instance">The instance the return</param>
         public void RegisterInstance<T>(T instance, LifetimeManager lifetimeManager)
         {
-            m_container.RegisterInstance<T>(instance, lifetimeManager);
+            m_container.RegisterInstance<T>(instance, (IInstanceLifetimeManager)lifetimeManager);
         }
 
 
@@ -183,7 +185,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         /// <param name="lifetimeManager">The Lifetime Manager</param>
         public void RegisterInstance<T>(string name, T instance, LifetimeManager lifetimeManager)
         {
-            m_container.RegisterInstance<T>(name, instance, lifetimeManager);
+            m_container.RegisterInstance<T>(name, instance, (IInstanceLifetimeManager)lifetimeManager);
         }
 
         /// <summary>
@@ -208,7 +210,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         public void RegisterType(System.Type from, System.Type to, LifetimeManager lifetimeManager,
             params InjectionMember[] injectionMembers)
         {
-            m_container.RegisterType(from, to, lifetimeManager, injectionMembers);
+            m_container.RegisterType(from, to, (ITypeLifetimeManager)lifetimeManager, injectionMembers);
         }
 
         /// <summary>
@@ -252,7 +254,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 }
                 else
                 {
-                    m_container.RegisterType(from, to, lifetimeManager);
+                    m_container.RegisterType(from, to, (ITypeLifetimeManager)lifetimeManager);
                 }
             }
             else
@@ -263,7 +265,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 }
                 else
                 {
-                    m_container.RegisterType(from, to, name, lifetimeManager);
+                    m_container.RegisterType(from, to, name, (ITypeLifetimeManager)lifetimeManager);
                 }
                 
             }

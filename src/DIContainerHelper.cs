@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity.Lifetime;
 using System.Collections.Generic;
 
 namespace IXVEVO.CommonTools.ZENLELIX

@@ -1,4 +1,4 @@
-using HP.CommonTypes.ZENLELIX;
+using IXVEVO.CommonTypes.ZENLELIX;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using IXVEVO.CommonTypes.ZENLELIX;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

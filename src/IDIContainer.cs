@@ -1,6 +1,6 @@
 using System;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.ServiceLocation;
+using Unity.Injection;
+using Unity.Lifetime;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

@@ -1,4 +1,3 @@
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 using IXVEVO.CommonTypes.ZENLELIX;
 
 namespace IXVEVO.CommonTools.ZENLELIX

@@ -1,4 +1,3 @@
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 using System.Resources;
 
 namespace IXVEVO.CommonTools.ZENLELIX

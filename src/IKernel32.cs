@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 using System.Runtime.CompilerServices;
 using IXVEVO.CommonTypes.ZENLELIX;
 

@@ -1,6 +1,4 @@
 using System;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
-using Microsoft.Practices.ServiceLocation;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 
 namespace IXVEVO.CommonTools.ZENLELIX

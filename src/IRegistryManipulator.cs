@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using IXVEVO.CommonTypes.ZENLELIX;
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

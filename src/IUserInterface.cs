@@ -1,4 +1,3 @@
-using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 namespace IXVEVO.CommonTools.ZENLELIX
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
-using HP.CommonTypes.ZENLELIX;
+using IXVEVO.CommonTypes.ZENLELIX;
 
 
 namespace IXVEVO.CommonTools.ZENLELIX
