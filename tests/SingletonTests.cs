@@ -41,10 +41,10 @@ namespace IXVEVO.CommonTools.ZENLELIX.Tests
         }
 
         [Fact]
-        public void OneLazyInstanceIsSharedAcrossThreads()
+        public async Task OneLazyInstanceIsSharedAcrossThreads()
         {
             Assert.Equal(0, StateFactory.Created);
-            IConnectionState[] seen = Task.WhenAll(Enumerable.Range(0, 8).Select(_ => Task.Run(() => StateFactory.Instance))).Result;
+            IConnectionState[] seen = await Task.WhenAll(Enumerable.Range(0, 8).Select(_ => Task.Run(() => StateFactory.Instance)));
 
             Assert.Equal(1, StateFactory.Created);
             Assert.All(seen, s => Assert.Same(seen[0], s));
