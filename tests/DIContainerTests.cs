@@ -60,11 +60,12 @@ namespace IXVEVO.CommonTools.ZENLELIX.Tests
             m_container.RegisterInstance<ILogger>(TestLog.Logger);
             m_container.RegisterType<IConnectionState, ConnectionState>(new ContainerControlledLifetimeManager());
             m_container.RegisterType(typeof(IConnectionState), typeof(ConnectionState), "each", new TransientLifetimeManager());
-            m_container.RegisterInstance<IConnectionState>("one", new ConnectionState(TestLog.Logger), new ContainerControlledLifetimeManager());
+            var one = new ConnectionState(TestLog.Logger);
+            m_container.RegisterInstance<IConnectionState>("one", one, new ContainerControlledLifetimeManager());
 
             Assert.Same(m_container.Resolve<IConnectionState>(), m_container.Resolve<IConnectionState>());
             Assert.NotSame(m_container.Resolve<IConnectionState>("each"), m_container.Resolve<IConnectionState>("each"));
-            Assert.NotSame(m_container.Resolve<IConnectionState>(), m_container.Resolve<IConnectionState>("one"));
+            Assert.Same(one, m_container.Resolve<IConnectionState>("one"));
         }
 
         [Fact]
