@@ -107,10 +107,12 @@ namespace IXVEVO.CommonTools.ZENLELIX
         public void Start()
         {
             m_logger.LogInfo("CDWatcher starting", LogCat.InstallTools);
-            // Calling Start again stops the running watcher before a new one is created.
+            // Calling Start again stops and releases the running watcher before a new one is created.
             if (m_watcher != null)
             {
                 Stop();
+                m_watcher.EventArrived -= OnWatcherEventArrived;
+                m_watcher.Dispose();
             }
 
             var connection = new ConnectionOptions { EnablePrivileges = true };
@@ -153,13 +155,11 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 {
                     if (mbo.Properties["VolumeName"].Value != null)
                     {
-                        // The field is read twice, so a concurrent remove between the check and
-                        // the call can leave it null.
-                        if (m_insertedHandlers != null) m_insertedHandlers(this, EventArgs.Empty);
+                        m_insertedHandlers?.Invoke(this, EventArgs.Empty);
                     }
                     else
                     {
-                        if (m_removedHandlers != null) m_removedHandlers(this, EventArgs.Empty);
+                        m_removedHandlers?.Invoke(this, EventArgs.Empty);
                     }
                 }
             }

@@ -44,9 +44,8 @@ namespace IXVEVO.CommonTools.ZENLELIX
             // Register Types (Instances are resolved when calling diContainer.Resolve)
             foreach (RegisterType pr in registerType)
             {
-                // Unlike the instance loop this compares only Type.Name, so interfaces with the
-                // same short name in different namespaces also match an override.
-                RegisterInstance z = registerInstanceOverride.Find(x => x.InstanceType.Name == pr.Interface.Name);
+                // Like the instance loop, an override matches on the exact Type.
+                RegisterInstance z = registerInstanceOverride.Find(x => x.InstanceType == pr.Interface);
                 if (z == null)
                 {
                     // A null lifetime manager gives a transient registration, so only entries

@@ -78,7 +78,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         [HPLocalizationLanguageTypeAttr(1041, "ja", "jaww")]
         Japanese,
 
-        [HPLocalizationLanguageTypeAttr(1087, "ka", "kaww")]
+        [HPLocalizationLanguageTypeAttr(1087, "kk", "kkww")]
         Kazakh,
 
         [HPLocalizationLanguageTypeAttr(1042, "ko", "koww")]

@@ -171,7 +171,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
             catch (Exception e)
             {
                 m_logger.LogError("exception trying to create RunOnce Entry", LogCat.RegistryManipulator);
-                m_logger.LogError(e, LogCat.FileManipulator);
+                m_logger.LogError(e, LogCat.RegistryManipulator);
                 m_registryMarshaller.CloseHKEY();
             }
 
@@ -233,7 +233,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
             catch (Exception e)
             {
                 m_logger.LogError("exception trying to create RunOnceEx Entry", LogCat.RegistryManipulator);
-                m_logger.LogError(e, LogCat.FileManipulator);
+                m_logger.LogError(e, LogCat.RegistryManipulator);
                 m_registryMarshaller.CloseHKEY();
             }
 

@@ -108,9 +108,11 @@ namespace IXVEVO.CommonTools.ZENLELIX
         /// </summary>
         public void MoveToSubKey(string subKey)
         {
-            // Replaces the current handle without closing it; if the subkey is missing the handle
+            // Closes the current handle and replaces it; if the subkey is missing the handle
             // becomes null and every later call except CloseHKEY will throw.
+            RegistryKey parentKey = m_registryKey;
             m_registryKey = m_registryKey.OpenSubKey(subKey, m_writeable);
+            parentKey.Close();
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 using CommonTypes;
 using IXVEVO.CommonTypes.ZENLELIX;
 
@@ -52,7 +53,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
             IntPtr InfHandle,                                         // Set to NULL to use the context block's Inf value.
             [MarshalAs(UnmanagedType.LPTStr)] string Section,         // Section to search, set to NULL to search all sections.
             [MarshalAs(UnmanagedType.LPTStr)] string Key,             // Key name, set to NULL to search for any key.
-            [MarshalAs(UnmanagedType.LPTStr)] string ReturnBuffer,    // Pointer to buffer to return string in.
+            [MarshalAs(UnmanagedType.LPTStr)] StringBuilder ReturnBuffer, // Pointer to buffer to return string in.
             [MarshalAs(UnmanagedType.U4)]     int ReturnBufferSize,   // Size of buffer.
             [MarshalAs(UnmanagedType.U4)]     out int RequiredSize);  // Returns required size of buffer.
 
@@ -88,25 +89,23 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 // Initialize search context with provided values.
                 if (SetupFindFirstLine(hInf, "Version", "DriverVer", ref ctx)) // Search for the first line that matches  
                 {
-                    // Step one: retrieve required buffer size:
-                    string retBuf = "";
-                    // The padded length of 256 is passed as ReturnBufferSize. reqSize is
-                    // overwritten by the call's out value.
-                    retBuf = retBuf.PadLeft(256, ' ');
-                    int reqSize = retBuf.Length;
+                    // Step one: a writable buffer of 256 characters, whose capacity is passed as
+                    // ReturnBufferSize. reqSize is overwritten by the call's out value.
+                    var retBuf = new StringBuilder(256);
+                    int reqSize = retBuf.Capacity;
 
                     // Step two: 
-                    if (SetupGetLineText(ref ctx, hInf, string.Empty, string.Empty, retBuf, retBuf.Length, out reqSize))
+                    if (SetupGetLineText(ref ctx, hInf, string.Empty, string.Empty, retBuf, retBuf.Capacity, out reqSize))
                     {
                         // RequiredSize includes the terminating null, so one character is dropped.
                         // For example, reqSize 12 keeps 11 characters.
-                        retBuf = retBuf.Substring(0, reqSize - 1);
-                        m_logger.LogInfo("INF DriverVer=" + retBuf, LogCat.Unknown);
+                        string driverVer = retBuf.ToString(0, reqSize - 1);
+                        m_logger.LogInfo("INF DriverVer=" + driverVer, LogCat.Unknown);
 
                         // The handle is closed here before the early return. On every other path
                         // it is closed once, below.
                         SetupCloseInfFile(hInf); // Close file.
-                        return retBuf;
+                        return driverVer;
                     }
                 }
                 else

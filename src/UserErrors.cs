@@ -149,7 +149,8 @@ namespace IXVEVO.CommonTools.ZENLELIX
         public string GetErrorTitle()
         {
             string loc;
-            if (m_userErrorTitle.IsNull())
+            string title = m_userErrorTitle;
+            if (title.IsNull())
             {
                 m_logger.LogInfo("Error title: No errors have been logged.", LogCat.Unknown);
                 loc = m_stringLookup.GetString("strUnknownTitle");
@@ -159,8 +160,8 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 }
                 return loc;
             }
-            m_logger.LogInfo("Error title: " + m_userErrorTitle, LogCat.Unknown);
-            return m_userErrorTitle;
+            m_logger.LogInfo("Error title: " + title, LogCat.Unknown);
+            return title;
         }
 
         public List<string> GetErrorStrings()
@@ -180,11 +181,6 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 foreach (string errorString in retList)
                 {
                     m_logger.LogInfo("   " + errorString, LogCat.Unknown);
-                }
-
-                if (!string.IsNullOrEmpty(m_errorData))
-                {
-                    m_logger.LogInfo("   " + m_errorData, LogCat.Unknown);
                 }
             }
             else

@@ -7,6 +7,12 @@ namespace IXVEVO.CommonTools.ZENLELIX.Tests
 {
     public class DIContainerTests
     {
+        /// <summary>An interface with the same short name as the library's IConnectionState.</summary>
+        public static class Other
+        {
+            public interface IConnectionState { }
+        }
+
         private readonly DIContainer m_container = new DIContainer(TestLog.Logger);
 
         private static List<RegisterInstance> Instances()
@@ -45,13 +51,19 @@ namespace IXVEVO.CommonTools.ZENLELIX.Tests
                 new List<RegisterInstance>
                 {
                     new RegisterInstance(typeof(ILogger), otherLogger),
-                    new RegisterInstance(typeof(IUserErrors), "fixed", fixedErrors)
+                    new RegisterInstance(typeof(IUserErrors), "fixed", fixedErrors),
+                    new RegisterInstance(typeof(Other.IConnectionState), new object())
                 },
-                new List<RegisterType> { new RegisterType(typeof(IUserErrors), typeof(UserErrors), false) });
+                new List<RegisterType>
+                {
+                    new RegisterType(typeof(IUserErrors), typeof(UserErrors), false),
+                    new RegisterType(typeof(IConnectionState), typeof(ConnectionState), false)
+                });
 
             Assert.Same(otherLogger, container.Resolve<ILogger>());
             Assert.Same(fixedErrors, container.Resolve<IUserErrors>("fixed"));
             Assert.Throws<ResolutionFailedException>(() => container.Resolve<IUserErrors>());
+            Assert.IsType<ConnectionState>(container.Resolve<IConnectionState>());
         }
 
         [Fact]

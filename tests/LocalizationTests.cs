@@ -14,6 +14,9 @@ namespace IXVEVO.CommonTools.ZENLELIX.Tests
 
             var chinese = (HPLocalizationLanguageTypeAttr)HPLocalizationLanguageType.ChineseTraditional.GetAttr();
             Assert.Equal(new object[] { 1028, "tw", "zhtw" }, new object[] { chinese.LCID, chinese.TwoLetterISOLanguageName, chinese.FourLetterLanguageCountryName });
+
+            var kazakh = (HPLocalizationLanguageTypeAttr)HPLocalizationLanguageType.Kazakh.GetAttr();
+            Assert.Equal(new object[] { 1087, "kk", "kkww" }, new object[] { kazakh.LCID, kazakh.TwoLetterISOLanguageName, kazakh.FourLetterLanguageCountryName });
         }
 
         [Fact]
