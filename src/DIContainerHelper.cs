@@ -26,37 +26,37 @@ namespace IXVEVO.CommonTools.ZENLELIX
         public DIContainer Register(List<RegisterInstance> registerInstance, List<RegisterInstance> registerInstanceOverride, List<RegisterType> registerType)
         {
             // Register Instances
-            foreach (RegisterInstance x in registerInstance)
+            foreach (RegisterInstance instance in registerInstance)
             {
-                RegisterInstance i = x;
+                RegisterInstance toRegister = instance;
                 // Overrides match on the exact Type; when several match, List.Find returns the
                 // first one.
-                RegisterInstance r = registerInstanceOverride.Find(t => t.InstanceType == i.InstanceType);
-                if (r != null)
+                RegisterInstance instanceOverride = registerInstanceOverride.Find(o => o.InstanceType == toRegister.InstanceType);
+                if (instanceOverride != null)
                 {
-                    i = r;
+                    toRegister = instanceOverride;
                 }
 
                 // The override's own name is used, not the name of the entry it replaces.
-                m_diContainer.RegisterInstance(i.InstanceType, i.Name, i.Instance);
+                m_diContainer.RegisterInstance(toRegister.InstanceType, toRegister.Name, toRegister.Instance);
             }
 
             // Register Types (Instances are resolved when calling diContainer.Resolve)
-            foreach (RegisterType pr in registerType)
+            foreach (RegisterType typeMapping in registerType)
             {
                 // Like the instance loop, an override matches on the exact Type.
-                RegisterInstance z = registerInstanceOverride.Find(x => x.InstanceType == pr.Interface);
-                if (z == null)
+                RegisterInstance instanceOverride = registerInstanceOverride.Find(o => o.InstanceType == typeMapping.Interface);
+                if (instanceOverride == null)
                 {
                     // A null lifetime manager gives a transient registration, so only entries
                     // flagged IsSingleton share one object.
-                    m_diContainer.RegisterType(pr.Interface, pr.Implementation, pr.Name, pr.IsSingleton ? new ContainerControlledLifetimeManager() : null);
+                    m_diContainer.RegisterType(typeMapping.Interface, typeMapping.Implementation, typeMapping.Name, typeMapping.IsSingleton ? new ContainerControlledLifetimeManager() : null);
                 }
                 else
                 {
                     // A matching override replaces the type mapping with a fixed instance, so the
                     // Implementation type is never built.
-                    m_diContainer.RegisterInstance(z.InstanceType, z.Name, z.Instance);
+                    m_diContainer.RegisterInstance(instanceOverride.InstanceType, instanceOverride.Name, instanceOverride.Instance);
                 }
             }
 

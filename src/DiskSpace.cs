@@ -56,20 +56,20 @@ namespace IXVEVO.CommonTools.ZENLELIX
         /// <returns>The free space in bytes</returns>
         public double GetFreeSpace(string driveLetter)
         {
-            double totalSpace = 0;
+            double freeSpace = 0;
 
             try
             {
                 // Any failure returns 0 free bytes, so callers cannot tell an error from a full
                 // disk.
-                totalSpace = (UInt64)GetDisk(driveLetter)["FreeSpace"];
+                freeSpace = (UInt64)GetDisk(driveLetter)["FreeSpace"];
             }
             catch (Exception ex)
             {
                 m_logger.LogInfo("Benign Exception caught:  " + ex.Message, LogCat.InstallManager);
             }
 
-            return totalSpace;
+            return freeSpace;
         }
 
         /// <summary>
@@ -80,9 +80,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         public double GetFreeSpaceKB(string driveLetter)
         {
             // Divides by 1024 as a double; for example, 1,572,864 bytes gives 1536 KB.
-            double totalSpace = GetFreeSpace(driveLetter) / 1024;
-
-            return totalSpace;
+            return GetFreeSpace(driveLetter) / 1024;
         }
 
         /// <summary>
@@ -92,9 +90,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         public double GetFreeSpaceMB(string driveLetter)
         {
             // Two divisions by 1024 turn bytes into MB; for example, 1,572,864 bytes gives 1.5 MB.
-            double totalSpace = GetFreeSpaceKB(driveLetter) / 1024;
-
-            return totalSpace;
+            return GetFreeSpaceKB(driveLetter) / 1024;
         }
 
         /// <summary>
@@ -106,9 +102,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         {
             // Makes two separate WMI queries, so the result can drift if free space changes
             // between them, and either failure counts as 0.
-            double usedSpace = GetTotalSpace(driveLetter) - GetFreeSpace(driveLetter);
-
-            return usedSpace;
+            return GetTotalSpace(driveLetter) - GetFreeSpace(driveLetter);
         }
 
         /// <summary>
@@ -165,9 +159,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         /// <returns>The decreased free space in KB (kilo bytes)</returns>
         public double GetFreeSpaceDecreaseKB(string driveLetter)
         {
-            double totalSpace = GetFreeSpaceDecrease(driveLetter) / 1024;
-
-            return totalSpace;
+            return GetFreeSpaceDecrease(driveLetter) / 1024;
         }
 
         /// <summary>
@@ -177,9 +169,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         /// <returns>The decreased free space in MB (mega bytes)</returns>
         public double GetFreeSpaceDecreaseMB(string driveLetter)
         {
-            double totalSpace = GetFreeSpaceDecreaseKB(driveLetter) / 1024;
-
-            return totalSpace;
+            return GetFreeSpaceDecreaseKB(driveLetter) / 1024;
         }
 
         /// <summary>

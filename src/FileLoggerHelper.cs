@@ -44,14 +44,14 @@ namespace IXVEVO.CommonTools.ZENLELIX
 
         private void WriteLog(string s, int stackDepth)
         {
-            DateTime ourNow = DateTime.Now;
+            DateTime now = DateTime.Now;
             // The first logged line sets the start time, so elapsed times count from the first
             // message.
             if (m_startTime == null)
             {
-                m_startTime = ourNow;
+                m_startTime = now;
             }
-            s = m_loggerHelper.GetTimeStamp((DateTime)m_startTime, ourNow) + " " + m_loggerHelper.IncludeFramesAndThreadID(s, stackDepth);
+            s = m_loggerHelper.GetTimeStamp((DateTime)m_startTime, now) + " " + m_loggerHelper.IncludeFramesAndThreadID(s, stackDepth);
 
             if (m_logToStdOut)
             {

@@ -18,8 +18,8 @@ namespace IXVEVO.CommonTools.ZENLELIX
         {
             // The elapsed span is turned into a DateTime only for formatting, so "mm" wraps after
             // an hour; for example, 1h 2m 3s shows as 02:03.
-            DateTime m_TimeDelta = new DateTime(now.Subtract(startTime).Ticks);
-            return String.Format("{0} {1}", now.ToString("HH:mm:ss:ffff"), m_TimeDelta.ToString("mm:ss:ffff"));
+            DateTime timeDelta = new DateTime(now.Subtract(startTime).Ticks);
+            return String.Format("{0} {1}", now.ToString("HH:mm:ss:ffff"), timeDelta.ToString("mm:ss:ffff"));
         }
 
         /// <summary>
