@@ -29,7 +29,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         }
         #endregion
 
-        #region Implement IConncetionState
+        #region Implement IConnectionState
 
         public bool CheckState(ConnectionStatusType state)
         {

@@ -42,7 +42,7 @@ namespace IXVEVO.CommonTools.ZENLELIX
         }
         #endregion
 
-        #region Implement IRegistryManipulation
+        #region Implement IRegistryManipulator
 
         /// <summary>
         /// Creates the subkey named key under Uninstall, or reuses it if it already exists, and
@@ -216,14 +216,13 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 // step would put it inside the entry subkey.
                 m_registryMarshaller.SetStringValue("Title", title);
                 m_logger.LogInfo("Set RunOnceEntry Title: " + title, LogCat.RegistryManipulator);
-                string runOnceExEntryName = title;
                 // The entry subkey is named after the title, so title must be a valid key name.
-                CreateAndMoveToSubKey(runOnceExEntryName);
+                CreateAndMoveToSubKey(title);
 
                 foreach (KeyValuePair<string, string> entry in entries)
                 {
                     m_registryMarshaller.SetStringValue(entry.Key, entry.Value);
-                    m_logger.LogInfo(string.Format("added RunOnceExEntry: {0}, key: {1}, value: {2}", runOnceExEntryName, entry.Key, entry.Value), LogCat.RegistryManipulator);
+                    m_logger.LogInfo(string.Format("added RunOnceExEntry: {0}, key: {1}, value: {2}", title, entry.Key, entry.Value), LogCat.RegistryManipulator);
                 }
 
                 m_registryMarshaller.Flush();

@@ -89,13 +89,11 @@ namespace IXVEVO.CommonTools.ZENLELIX
                 // Initialize search context with provided values.
                 if (SetupFindFirstLine(hInf, "Version", "DriverVer", ref ctx)) // Search for the first line that matches  
                 {
-                    // Step one: a writable buffer of 256 characters, whose capacity is passed as
-                    // ReturnBufferSize. reqSize is overwritten by the call's out value.
+                    // A writable buffer of 256 characters, whose capacity is passed as
+                    // ReturnBufferSize.
                     var retBuf = new StringBuilder(256);
-                    int reqSize = retBuf.Capacity;
 
-                    // Step two: 
-                    if (SetupGetLineText(ref ctx, hInf, string.Empty, string.Empty, retBuf, retBuf.Capacity, out reqSize))
+                    if (SetupGetLineText(ref ctx, hInf, string.Empty, string.Empty, retBuf, retBuf.Capacity, out int reqSize))
                     {
                         // RequiredSize includes the terminating null, so one character is dropped.
                         // For example, reqSize 12 keeps 11 characters.
